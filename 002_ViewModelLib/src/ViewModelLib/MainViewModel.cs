@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.ComponentModel;
 using System.Windows.Threading;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 
 namespace ViewModelLib
@@ -54,8 +55,8 @@ namespace ViewModelLib
           
             // Pop throws on an empty stack; CanUndo gates this.
             SwitchData curr = stckSwitches.Pop();
-            // Set before reselecting the pair so a switch running meanwhile is not pushed onto the
-            // stack.
+            // Set before reselecting the pair, so the switch that the reselection starts knows it
+            // is an undo and is not pushed onto the stack.
             OnUndo = true;
             curr.BenchPlayer.IsSelected = true;
             curr.FivePlayer.IsSelected = true;
@@ -105,6 +106,8 @@ namespace ViewModelLib
         async private void StoreAndPerformeSwitch(Player SwitchBP, Player SwitchFP) {
             
             SwitchData CurrData = new SwitchData() { BenchPlayer = SwitchBP, FivePlayer = SwitchFP};
+            // Read now: Undo sets OnUndo back once its own wait ends, maybe before this switch does.
+            bool undoing = OnUndo;
             // Blocks off the UI thread until the view reports the animation ended; the rest runs
             // on the captured context.
             await TaskEx.Run(() => { PerformSwitch(); });
@@ -119,7 +122,7 @@ namespace ViewModelLib
              Bench[bench] = Players[Players.IndexOf(CurrData.FivePlayer)];
              Five[five] = Players[Players.IndexOf(CurrData.BenchPlayer)];
 
-             if (!OnUndo)
+             if (!undoing)
              {
                  // Records the players in their new places, so switching the pair again reverses
                  // this swap.
