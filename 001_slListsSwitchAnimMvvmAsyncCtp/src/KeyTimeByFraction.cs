@@ -11,7 +11,7 @@ namespace slListsSwitchAnimMvvmAsyncCtp
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             TimeSpan originalDuration = TimeSpan.Parse(value.ToString());
-            double fraction = double.Parse(parameter.ToString());
+            double fraction = double.Parse(parameter.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 
             return KeyTime.FromTimeSpan(
                 TimeSpan.FromMilliseconds(originalDuration.TotalMilliseconds * fraction)

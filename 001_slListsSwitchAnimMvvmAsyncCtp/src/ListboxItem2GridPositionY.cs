@@ -21,6 +21,10 @@ namespace slListsSwitchAnimMvvmAsyncCtp
             MainPage mainPage = (MainPage)Application.Current.RootVisual;
             ListBox listBox = (ListBox)mainPage.FindName(parameter.ToString());
             ListBoxItem ListBoxItem = listBox.ItemContainerGenerator.ContainerFromItem(player) as ListBoxItem;
+            if (ListBoxItem == null)
+            {
+                return 0; // no container yet, or virtualized out of view: nothing to measure
+            }
             GeneralTransform generalTransForm = ListBoxItem.TransformToVisual(mainPage.LayoutRoot); // will result in the position relative to the Grid counted from top left!
 
             return generalTransForm.Transform(new Point(0, 0)).Y;
