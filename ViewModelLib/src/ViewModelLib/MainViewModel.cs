@@ -98,12 +98,12 @@ namespace ViewModelLib
                 // Neither field is cleared here, so setting either while the other is non-null
                 // starts another switch.
                 if (_SwitchBenchPlayer != null && _SwitchFivePlayer != null) {
-                    StoreAndPerformeSwitch(_SwitchBenchPlayer, _SwitchFivePlayer);
+                    StoreAndPerformSwitch(_SwitchBenchPlayer, _SwitchFivePlayer);
                 }
 
             }
         }
-        async private void StoreAndPerformeSwitch(Player SwitchBP, Player SwitchFP) {
+        async private void StoreAndPerformSwitch(Player SwitchBP, Player SwitchFP) {
             
             SwitchData CurrData = new SwitchData() { BenchPlayer = SwitchBP, FivePlayer = SwitchFP};
             // Read now: Undo sets OnUndo back once its own wait ends, maybe before this switch does.
@@ -164,7 +164,7 @@ namespace ViewModelLib
 
                 if (_SwitchBenchPlayer != null && _SwitchFivePlayer != null)
                 {
-                    StoreAndPerformeSwitch(_SwitchBenchPlayer, _SwitchFivePlayer);
+                    StoreAndPerformSwitch(_SwitchBenchPlayer, _SwitchFivePlayer);
                 }
 
             }
