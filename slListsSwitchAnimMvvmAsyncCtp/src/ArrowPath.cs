@@ -47,7 +47,7 @@ namespace slListsSwitchAnimMvvmAsyncCtp
         public AnimatableBezier AnimBezier
         {
             get { return (AnimatableBezier)GetValue(AnimBezierProperty); }
-            set { SetValue(AnimBezierProperty, value); } // will be created in MovementStartPoint/MovementEndPo
+            set { SetValue(AnimBezierProperty, value); } // will be created in MovementStartPoint/MovementEndPoint
         }
 
         public static readonly DependencyProperty MovementPathGeomProperty =

@@ -20,14 +20,14 @@ namespace slListsSwitchAnimMvvmAsyncCtp
             Player player = (Player)value;
             MainPage mainPage = (MainPage)Application.Current.RootVisual;
             ListBox listBox = (ListBox)mainPage.FindName(parameter.ToString());
-            ListBoxItem ListBoxItem = listBox.ItemContainerGenerator.ContainerFromItem(player) as ListBoxItem;
-            if (ListBoxItem == null)
+            ListBoxItem listBoxItem = listBox.ItemContainerGenerator.ContainerFromItem(player) as ListBoxItem;
+            if (listBoxItem == null)
             {
                 return 0; // no container yet, or virtualized out of view: nothing to measure
             }
-            GeneralTransform generalTransForm = ListBoxItem.TransformToVisual(mainPage.LayoutRoot); // will result in the position relative to the Grid counted from top left!
+            GeneralTransform generalTransform = listBoxItem.TransformToVisual(mainPage.LayoutRoot); // will result in the position relative to the Grid counted from top left!
 
-            return generalTransForm.Transform(new Point(0, 0)).Y;
+            return generalTransform.Transform(new Point(0, 0)).Y;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
